@@ -47,6 +47,11 @@ namespace Mango
         /// </summary>
         public void updateSessions(IMangoModel sender, ModelEventArgs e)
         {
+            // A closed window stays attached to the model, which has no detach; it has no handle
+            // left to Invoke on, so it takes no more updates.
+            if (this.IsDisposed)
+                return;
+
             // The model must be a MangoModel. Any other type makes the cast null, and this line
             // throws.
             var data = (mangoModel as MangoModel).sessions;

@@ -602,15 +602,15 @@ namespace MangoMVC.Controller
 
                 if (connectionFlag)
                 {
+                    sessionStatus = SESSION_CON_REQ;
                     msgHandler.sendSessionConnReq(session.txDevice.mac, session.rxDevice.srcIP, session.rxDevice.srcPort);
                     msgHandler.sendSessionConnReq(session.rxDevice.mac, session.txDevice.srcIP, session.txDevice.srcPort);
-                    sessionStatus = SESSION_CON_REQ;
                 }
                 else
                 {
+                    sessionStatus = SESSION_DIS_REQ;
                     msgHandler.sendSessionDisReq(session.txDevice.mac);
                     msgHandler.sendSessionDisReq(session.rxDevice.mac);
-                    sessionStatus = SESSION_DIS_REQ;
                 }
             }
             else

@@ -590,17 +590,17 @@ namespace MangoMVC.Controller
                 IPAddress rxTo = connSession.rxDevice.getSendIp();
                 if (connectionFlag == true)
                 {
+                    // The status is set before the first sends, so a reply arriving at once is not
+                    // ignored as unsolicited.
+                    sessionStatus = SESSION_CON_REQ;
                     msgHandler.sendSessionConnReq(session.txDevice.mac, txTo, rxTo, session.rxDevice.srcPort);
                     msgHandler.sendSessionConnReq(session.rxDevice.mac, rxTo, txTo, session.txDevice.srcPort);
-                    // The status is set after the first sends, so a reply arriving in between
-                    // would be ignored as unsolicited.
-                    sessionStatus = SESSION_CON_REQ;
                 }
                 else
                 {
+                    sessionStatus = SESSION_DIS_REQ;
                     msgHandler.sendSessionDisReq(session.txDevice.mac, txTo);
                     msgHandler.sendSessionDisReq(session.rxDevice.mac, rxTo);
-                    sessionStatus = SESSION_DIS_REQ;
                 }
             }
             else

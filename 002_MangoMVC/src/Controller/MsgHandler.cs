@@ -17,6 +17,11 @@ namespace MangoMVC.Controller
         public System.Net.Sockets.Socket serverSock { get; set; }
 
         /// <summary>
+        /// 장비 요청 대상 주소: 환경 변수 MANGO_DEVICE_ADDRESS, 없으면 브로드캐스트
+        /// </summary>
+        private static readonly IPAddress deviceAddress = IPAddress.Parse(Environment.GetEnvironmentVariable("MANGO_DEVICE_ADDRESS") ?? IPAddress.Broadcast.ToString());
+
+        /// <summary>
         /// 메시지 핸들러 기본 생성자
         /// </summary>
         public MsgHandler()
@@ -170,7 +175,7 @@ namespace MangoMVC.Controller
             msg.header = new Header() { CMD = MSGCONSTANTS.SEARCH_MC_REQ, SEQ = 0x00, FRAG = 0x01, BODYLEN = 0x00, MAC = new byte[] { 0xFF, 0xFF, 0xFF } };
             msg.body = null;
 
-            IPEndPoint serverEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint serverEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(serverEp, msg);
         }
 
@@ -234,7 +239,7 @@ namespace MangoMVC.Controller
 
             msg.body = new BodyFragmentation(tempbodyBuffer);
 
-            IPEndPoint clientEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint clientEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(clientEp, msg);
         }
 
@@ -299,7 +304,7 @@ namespace MangoMVC.Controller
             msg.header = new Header() { CMD = MSGCONSTANTS.REBOOT_MC_REQ, SEQ = 0x00, FRAG = 0x01, BODYLEN = 0x00, MAC = new byte[] { mac[3], mac[4], mac[5] } };
             msg.body = null;
 
-            IPEndPoint clientEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint clientEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(clientEp, msg);
         }
 
@@ -331,7 +336,7 @@ namespace MangoMVC.Controller
             msg.header = new Header() { CMD = MSGCONSTANTS.REBOOT_MC_REQ, SEQ = 0x00, FRAG = 0x01, BODYLEN = 0x00, MAC = new byte[] { 0xFF, 0xFF, 0xFF } };
             msg.body = null;
 
-            IPEndPoint clientEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint clientEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(clientEp, msg);
         }
 
@@ -351,7 +356,7 @@ namespace MangoMVC.Controller
 
             msg.header = new Header() { CMD = MSGCONSTANTS.SESSION_CONN_MC_REQ, SEQ = 0x00, FRAG = 0x01, BODYLEN = (UInt16)msg.body.GetSize(), MAC = new byte[] { mac[3], mac[4], mac[5] } };
 
-            IPEndPoint clientEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint clientEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(clientEp, msg);
         }
 
@@ -389,7 +394,7 @@ namespace MangoMVC.Controller
 
             msg.header = new Header() { CMD = MSGCONSTANTS.SESSION_CONN_MC_REQ, SEQ = 0x00, FRAG = 0x01, BODYLEN = (UInt16)msg.body.GetSize(), MAC = new byte[] { mac[3], mac[4], mac[5] } };
 
-            IPEndPoint clientEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint clientEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(clientEp, msg);
         }
 
@@ -422,7 +427,7 @@ namespace MangoMVC.Controller
 
             msg.header = new Header() { CMD = MSGCONSTANTS.SESSION_RES_MC_RES, SEQ = 0x00, FRAG = 0x01, BODYLEN = (UInt16)msg.body.GetSize(), MAC = new byte[] { mac[3], mac[4], mac[5] } };
 
-            IPEndPoint clientEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint clientEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(clientEp, msg);
         }
 
@@ -451,7 +456,7 @@ namespace MangoMVC.Controller
 
             msg.header = new Header() { CMD = MSGCONSTANTS.GROUP_CONN_MC_REQ, SEQ = 0x00, FRAG = 0x01, BODYLEN = (UInt16)msg.body.GetSize(), MAC = new byte[] { mac[3], mac[4], mac[5] } };
 
-            IPEndPoint clientEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint clientEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(clientEp, msg);
         }
 
@@ -465,7 +470,7 @@ namespace MangoMVC.Controller
 
             msg.header = new Header() { CMD = MSGCONSTANTS.GROUP_CONN_MC_REQ, SEQ = 0x00, FRAG = 0x01, BODYLEN = (UInt16)msg.body.GetSize(), MAC = new byte[] { mac[3], mac[4], mac[5] } };
 
-            IPEndPoint clientEp = new IPEndPoint(IPAddress.Broadcast, MSGCONSTANTS.CLIENTPORT);
+            IPEndPoint clientEp = new IPEndPoint(deviceAddress, MSGCONSTANTS.CLIENTPORT);
             sendMsg(clientEp, msg);
         }
     }
