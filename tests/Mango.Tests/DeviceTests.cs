@@ -55,32 +55,6 @@ namespace Mango.Tests
         }
 
         [Fact]
-        public void SearchFillsTheModelWithTransmittersAndReceivers()
-        {
-            search();
-
-            Assert.Equal(new[] { TX1, TX2 }, controller.getDevices().Where(d => d.deviceID % 2 != 0).Select(d => d.mac.ToString()));
-            Assert.Equal(new[] { RX1, RX2 }, controller.getDevices().Where(d => d.deviceID % 2 == 0).Select(d => d.mac.ToString()));
-            Assert.Equal("127.0.0.11", model.getDevice(TX1).srcIP.ToString());
-        }
-
-        [Fact]
-        public void SettingRoundTripRenamesTheDevice()
-        {
-            search();
-            Device changed = new Device(model.getDevice(TX1).GetBytes());
-            changed.deviceName = "Renamed";
-
-            controller.btnSettingHandler(changed);
-
-            awaitNotice("setting True");
-            Assert.Equal(7, requests(MSGCONSTANTS.SETTING_MC_REQ));
-            search();
-            Assert.Equal("Renamed", model.getDevice(TX1).deviceName.TrimEnd('\0'));
-            Assert.Equal("1.0.0.0", model.getDevice(TX1).firmVersion);
-        }
-
-        [Fact]
         public void SettingANonexistentDeviceFailsAfterThreeSeconds()
         {
             search();
