@@ -37,6 +37,8 @@ namespace Mango
         {
             if(!exitFlag)
             {
+                // Set first, because Application.Exit raises FormClosing on this form again.
+                exitFlag = true;
                 // This is an exact type match, so a subclass of either controller skips its
                 // applicationExit.
                 if(this.controller.GetType() == typeof(MainController))

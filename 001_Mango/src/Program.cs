@@ -16,7 +16,9 @@ namespace Mango
             MangoModel model = new MangoModel();
             MainView view = new MainView();
             new MainController(view, model);
-            Application.Run(view);
+            view.Show();
+            if (!view.IsDisposed)
+                Application.Run(view);
         }
     }
 }

@@ -57,6 +57,21 @@ namespace Mango.Tests
         }
 
         [Fact]
+        public void ClosingTheLoginDialogEndsTheControllerAndSavesTheUsers()
+        {
+            MainView view = new MainView();
+            MainController controller = new MainController(view, new MangoModel());
+            LoginView login = new LoginView(controller, new MangoModel());
+            login.Show();
+
+            login.Close();
+
+            Assert.True(login.IsDisposed);
+            Assert.True(File.Exists(MangoModel.USER_FILE));
+            new System.Net.Sockets.UdpClient(MSGCONSTANTS.SERVERPORT).Close();
+        }
+
+        [Fact]
         public void DefaultUserLogsInOnlyWithItsPassword()
         {
             MangoModel model = new MangoModel();
