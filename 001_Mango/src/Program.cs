@@ -16,6 +16,8 @@ namespace Mango
             MangoModel model = new MangoModel();
             MainView view = new MainView();
             new MainController(view, model);
+            // Load opens the login dialog; when it is closed instead, the main view is gone before
+            // the message loop would start.
             view.Show();
             if (!view.IsDisposed)
                 Application.Run(view);

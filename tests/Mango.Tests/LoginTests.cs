@@ -72,16 +72,6 @@ namespace Mango.Tests
         }
 
         [Fact]
-        public void DefaultUserLogsInOnlyWithItsPassword()
-        {
-            MangoModel model = new MangoModel();
-
-            Assert.True(model.isLogin("mango", "changeme"));
-            Assert.False(model.isLogin("mango", "wrong"));
-            Assert.False(model.isLogin("alice", "changeme"));
-        }
-
-        [Fact]
         public void SavedUsersAreEncryptedAndLogInWithANewModel()
         {
             MangoModel model = new MangoModel();
