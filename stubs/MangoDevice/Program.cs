@@ -73,6 +73,7 @@ namespace MangoDevice
         static void Handle(StandIn dev, Header header, byte[] body, IPEndPoint from)
         {
             Device rec = dev.record;
+            byte[] success = new BodyResponse() { RESULT = MSGCONSTANTS.SUCCESS }.GetBytes();
             string done = "";
             switch (header.CMD)
             {
@@ -88,10 +89,10 @@ namespace MangoDevice
                         dev.record = newRec;
                         done = " -> new record";
                     }
-                    Reply(dev, MSGCONSTANTS.SETTING_CM_RES, header.SEQ, header.FRAG, new byte[] { MSGCONSTANTS.SUCCESS }, from);
+                    Reply(dev, MSGCONSTANTS.SETTING_CM_RES, header.SEQ, header.FRAG, success, from);
                     break;
                 case MSGCONSTANTS.REBOOT_MC_REQ:
-                    Reply(dev, MSGCONSTANTS.REBOOT_CM_RES, 0, 1, new byte[] { MSGCONSTANTS.SUCCESS }, from);
+                    Reply(dev, MSGCONSTANTS.REBOOT_CM_RES, 0, 1, success, from);
                     break;
                 case MSGCONSTANTS.SESSION_CONN_MC_REQ:
                     BodySessionConn conn = new BodySessionConn(body);
@@ -107,8 +108,8 @@ namespace MangoDevice
                         rec.deviceStatus = DEVCONSTANTS.DEV_STATUS_NOUSE;
                     }
                     done = " " + conn;
-                    Reply(dev, MSGCONSTANTS.SESSION_CONN_CM_RES, 0, 1, new byte[] { MSGCONSTANTS.SUCCESS }, from);
-                    Reply(dev, MSGCONSTANTS.SESSION_RES_CM_REP, 0, 1, dev.Bytes().Concat(new byte[] { MSGCONSTANTS.SUCCESS }).ToArray(), from);
+                    Reply(dev, MSGCONSTANTS.SESSION_CONN_CM_RES, 0, 1, success, from);
+                    Reply(dev, MSGCONSTANTS.SESSION_RES_CM_REP, 0, 1, dev.Bytes().Concat(success).ToArray(), from);
                     break;
                 case MSGCONSTANTS.GROUP_CONN_MC_REQ:
                     BodyGroupConn grp = new BodyGroupConn(body);
@@ -123,7 +124,7 @@ namespace MangoDevice
                         rec.deviceStatus = DEVCONSTANTS.DEV_STATUS_NOUSE;
                     }
                     done = " " + grp;
-                    Reply(dev, MSGCONSTANTS.GROUP_CONN_CM_RES, 0, 1, new byte[] { MSGCONSTANTS.SUCCESS }, from);
+                    Reply(dev, MSGCONSTANTS.GROUP_CONN_CM_RES, 0, 1, success, from);
                     break;
                 case MSGCONSTANTS.SESSION_RES_MC_RES:
                     break;

@@ -49,11 +49,6 @@ namespace Mango.Tests
             Assert.True(WaitFor(() => view.Notices.Count(n => n == notice) == count), notice);
         }
 
-        private int requests(int command)
-        {
-            return standIn.Lines.Count(l => l.Contains(": command " + command + " "));
-        }
-
         [Fact]
         public void SettingANonexistentDeviceFailsAfterThreeSeconds()
         {
@@ -85,7 +80,7 @@ namespace Mango.Tests
         {
             controller.btnAllRebootHandler();
 
-            Assert.True(WaitFor(() => requests(MSGCONSTANTS.REBOOT_MC_REQ) == 4));
+            Assert.True(WaitFor(() => standIn.Requests(MSGCONSTANTS.REBOOT_MC_REQ) == 4));
         }
 
         [Fact]
@@ -115,14 +110,14 @@ namespace Mango.Tests
 
             controller.btnSessionGrpConnHandler(new List<string> { TX2, RX2 }, model.getDevice(TX2).srcIP, 3);
 
-            Assert.True(WaitFor(() => requests(MSGCONSTANTS.GROUP_CONN_MC_REQ) == 2));
+            Assert.True(WaitFor(() => standIn.Requests(MSGCONSTANTS.GROUP_CONN_MC_REQ) == 2));
             search();
             Assert.Equal(new[] { TX2 }, model.getGroup(3).txGroups.Select(d => d.mac.ToString()));
             Assert.Equal(new[] { RX2 }, model.getGroup(3).rxGroups.Select(d => d.mac.ToString()));
             Assert.Empty(model.getGroup(0).txGroups);
 
             controller.btnSessionGrpDisHandler(new List<string> { TX2 });
-            Assert.True(WaitFor(() => requests(MSGCONSTANTS.GROUP_CONN_MC_REQ) == 3));
+            Assert.True(WaitFor(() => standIn.Requests(MSGCONSTANTS.GROUP_CONN_MC_REQ) == 3));
             search();
             Assert.Equal(DEVCONSTANTS.DEV_STATUS_NOUSE, model.getDevice(TX2).deviceStatus);
         }

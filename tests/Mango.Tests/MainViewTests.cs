@@ -51,11 +51,6 @@ namespace Mango.Tests
                 && control<ListView>("lvRxDevices").Items.Count == 2));
         }
 
-        private int requests(int command)
-        {
-            return standIn.Lines.Count(l => l.Contains(": command " + command + " "));
-        }
-
         [Fact]
         public void SearchButtonListsTransmittersAndReceiversWithCounts()
         {
@@ -83,13 +78,13 @@ namespace Mango.Tests
             control<TextBox>("txtGwIp").Text = "127.0.1";
             control<Button>("btnSetting").PerformClick();
             Assert.Equal(2, notices.Count);
-            Assert.Equal(0, requests(MSGCONSTANTS.SETTING_MC_REQ));
+            Assert.Equal(0, standIn.Requests(MSGCONSTANTS.SETTING_MC_REQ));
 
             control<TextBox>("txtGwIp").Text = "127.0.0.1";
             control<TextBox>("txtDeviceName").Text = "Renamed";
             control<Button>("btnSetting").PerformClick();
             Assert.True(WaitFor(() => notices.Count == 3 && view.Enabled));
-            Assert.Equal(7, requests(MSGCONSTANTS.SETTING_MC_REQ));
+            Assert.Equal(7, standIn.Requests(MSGCONSTANTS.SETTING_MC_REQ));
 
             search();
             Assert.Equal("Renamed", control<ListView>("lvTxDevices").Items[0].SubItems[1].Text.TrimEnd('\0'));
@@ -108,7 +103,7 @@ namespace Mango.Tests
             control<Button>("btnSessionGrpConnect").PerformClick();
 
             Assert.Single(notices);
-            Assert.Equal(0, requests(MSGCONSTANTS.GROUP_CONN_MC_REQ));
+            Assert.Equal(0, standIn.Requests(MSGCONSTANTS.GROUP_CONN_MC_REQ));
         }
     }
 }

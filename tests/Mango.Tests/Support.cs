@@ -111,6 +111,14 @@ namespace Mango.Tests
             get { lock (lines) return lines.ToList(); }
         }
 
+        /// <summary>
+        /// How many requests with this command the stand-in has handled (one printed line each).
+        /// </summary>
+        public int Requests(int command)
+        {
+            return Lines.Count(l => l.Contains(": command " + command + " "));
+        }
+
         public void Dispose()
         {
             process.Kill();
