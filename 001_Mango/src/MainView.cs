@@ -487,7 +487,7 @@ namespace Mango
 
         bool isIPFormat(string ip)
         {
-            string[] IP = ip.Split(new char[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] IP = ip.Split(new char[] { '.' }, System.StringSplitOptions.None);
 
             if (IP.Length != 4)
             {
@@ -579,34 +579,32 @@ namespace Mango
             dev.igmpIP = IPAddress.Parse(GRPCONSTANT.IGMP_ADDR[cbGroupsSetting.SelectedIndex]);
 
             // MaxLength 5 and the digit-only KeyPress filter keep this within uint. At most 99999
-            // can be typed, so the ushort check catches 65536..99999.
-            uint port_num = Convert.ToUInt32(txtSPort.Text);
+            // can be typed, so the ushort check catches 65536..99999; an empty box fails the parse.
+            uint port_num;
 
-            if (port_num <= ushort.MaxValue)
+            if (uint.TryParse(txtSPort.Text, out port_num) && port_num <= ushort.MaxValue)
                 dev.srcPort = (ushort)port_num;
             else
                 return string.Format("Sport range : 0 ~ {0}", ushort.MaxValue);
 
-            port_num = Convert.ToUInt32(txtDPort.Text);
-
-            if (port_num <= ushort.MaxValue)
+            if (uint.TryParse(txtDPort.Text, out port_num) && port_num <= ushort.MaxValue)
                 dev.dstPort = (ushort)port_num;
             else
                 return string.Format("Dport range : 0 ~ {0}", ushort.MaxValue);
 
-            // MaxLength 2 limits QP to at most 99, so Convert.ToByte cannot overflow. The 51 limit
-            // is checked below.
-            byte qp = Convert.ToByte(txtQP.Text);
+            // MaxLength 2 limits QP to at most 99, so the byte parse cannot overflow; an empty box
+            // fails it. The 51 limit is checked below.
+            byte qp;
 
-            if (qp <= 51)
+            if (byte.TryParse(txtQP.Text, out qp) && qp <= 51)
                 dev.QP = qp;
             else
                 return "QP valule range : 0 ~ 51";
 
             // Same two-digit cap as QP. The limit here is 60.
-            byte gop = Convert.ToByte(txtGOP.Text);
+            byte gop;
 
-            if (gop <= 60)
+            if (byte.TryParse(txtGOP.Text, out gop) && gop <= 60)
                 dev.GOP = gop;
             else
                 return "GOP value range : 0 ~ 60";
@@ -1470,9 +1468,10 @@ namespace Mango
             {
                 if (item.ImageIndex == 0 || item.Checked)
                 {
-                    if ((mangoModel as MangoModel).getDevice(item.SubItems[0].Text).deviceMode == 1)
+                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
+                    if (dev == null || dev.deviceMode == 1)
                     {
-                        messageNotice("Please Setting Devices Operation Mode \"Manual\"");
+                        messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
                         return;
                     }
                 }
@@ -1482,9 +1481,10 @@ namespace Mango
             {
                 if (item.ImageIndex == 0 || item.Checked)
                 {
-                    if ((mangoModel as MangoModel).getDevice(item.SubItems[0].Text).deviceMode == 1)
+                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
+                    if (dev == null || dev.deviceMode == 1)
                     {
-                        messageNotice("Please Setting Devices Operation Mode \"Manual\"");
+                        messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
                         return;
                     }
                 }
@@ -1607,9 +1607,10 @@ namespace Mango
             {
                 if (item.ImageIndex == 0 || item.Checked)
                 {
-                    if ((mangoModel as MangoModel).getDevice(item.SubItems[0].Text).deviceMode == 1)
+                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
+                    if (dev == null || dev.deviceMode == 1)
                     {
-                        messageNotice("Please Setting Devices Operation Mode \"Manual\"");
+                        messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
                         return;
                     }
                 }
@@ -1619,9 +1620,10 @@ namespace Mango
             {
                 if (item.ImageIndex == 0 || item.Checked)
                 {
-                    if ((mangoModel as MangoModel).getDevice(item.SubItems[0].Text).deviceMode == 1)
+                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
+                    if (dev == null || dev.deviceMode == 1)
                     {
-                        messageNotice("Please Setting Devices Operation Mode \"Manual\"");
+                        messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
                         return;
                     }
                 }

@@ -77,13 +77,23 @@ namespace Mango.Tests
             control<TextBox>("txtQP").Text = "51";
             control<TextBox>("txtGwIp").Text = "127.0.1";
             control<Button>("btnSetting").PerformClick();
-            Assert.Equal(2, notices.Count);
+            control<TextBox>("txtGwIp").Text = "127..0.0.1";
+            control<Button>("btnSetting").PerformClick();
+            control<TextBox>("txtGwIp").Text = "127.0.0.1";
+            foreach (string box in new[] { "txtSPort", "txtDPort", "txtQP", "txtGOP" })
+            {
+                string text = control<TextBox>(box).Text;
+                control<TextBox>(box).Text = "";
+                control<Button>("btnSetting").PerformClick();
+                control<TextBox>(box).Text = text;
+            }
+            Assert.Equal(7, notices.Count);
             Assert.Equal(0, standIn.Requests(MSGCONSTANTS.SETTING_MC_REQ));
 
             control<TextBox>("txtGwIp").Text = "127.0.0.1";
             control<TextBox>("txtDeviceName").Text = "Renamed";
             control<Button>("btnSetting").PerformClick();
-            Assert.True(WaitFor(() => notices.Count == 3 && view.Enabled));
+            Assert.True(WaitFor(() => notices.Count == 8 && view.Enabled));
             Assert.Equal(7, standIn.Requests(MSGCONSTANTS.SETTING_MC_REQ));
 
             search();
