@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -157,6 +158,55 @@ namespace Mango.Tests
             new UdpClient(new IPEndPoint(IPAddress.Any, MSGCONSTANTS.SERVERPORT)).Close();
             Assert.True(new MangoModel().isLogin("mango", "changeme"));
             Assert.True(File.Exists(MangoModel.USER_FILE));
+        }
+    }
+
+    /// <summary>
+    /// A setting request through each controller, with the test in the device's place on port 5306. The
+    /// device answers the first fragment twice, as it does when a resend crosses its first answer.
+    /// </summary>
+    public class LateSettingAnswerTests : TestBase
+    {
+        private readonly MangoModel model = new MangoModel();
+        private readonly RecordingView view = new RecordingView();
+
+        private void settingWithTheFirstAnswerTwice(Action<Device> btnSettingHandler)
+        {
+            Device dev = new Device { deviceID = 0x11, mac = PhysicalAddress.Parse("00-24-FC-00-01-11"), srcIP = IPAddress.Loopback };
+            model.addDevice(dev, true);
+            using (UdpClient device = new UdpClient(new IPEndPoint(IPAddress.Loopback, MSGCONSTANTS.CLIENTPORT)))
+            {
+                device.Client.ReceiveTimeout = 3000;
+                btnSettingHandler(dev);
+                for (int seq = 0; seq < 7; seq++)
+                {
+                    IPEndPoint program = null;
+                    Header request = new Header(device.Receive(ref program).Take(MSGCONSTANTS.HEADER_SIZE).ToArray());
+                    Assert.Equal(seq, request.SEQ);
+                    byte[] answer = new byte[MSGCONSTANTS.RECV_BODY_OFFSET + 1];
+                    new Header { CMD = MSGCONSTANTS.SETTING_CM_RES, SEQ = request.SEQ, FRAG = request.FRAG, BODYLEN = 1, MAC = request.MAC }.GetBytes().CopyTo(answer, 0);
+                    for (int copies = seq == 0 ? 2 : 1; copies > 0; copies--)
+                        device.Send(answer, answer.Length, program);
+                }
+            }
+            Assert.True(WaitFor(() => view.Notices.Count > 0));
+            Assert.Equal(new[] { "setting True" }, view.Notices);
+        }
+
+        [Fact]
+        public void MainControllerIgnoresTheLateCopy()
+        {
+            MainController controller = new MainController(view, model);
+            try { settingWithTheFirstAnswerTwice(controller.btnSettingHandler); }
+            finally { controller.applicationExit(); }
+        }
+
+        [Fact]
+        public void MangoUControllerIgnoresTheLateCopy()
+        {
+            MangoUController controller = new MangoUController(view, model);
+            try { settingWithTheFirstAnswerTwice(controller.btnSettingHandler); }
+            finally { controller.applicationExit(); }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using MangoMVC.Controller;
 using MangoMVC.Model;
 using Xunit;
@@ -64,6 +65,21 @@ namespace Mango.Tests
                 {
                     controller.applicationExit();
                 }
+            }
+        }
+
+        [Fact]
+        public void SettingADeviceThatIsNotInTheModelFailsAtOnce()
+        {
+            MangoUController controller = new MangoUController(view, model);
+            try
+            {
+                controller.btnSettingHandler(new Device { mac = PhysicalAddress.Parse("00-24-FC-99-99-99") });
+                Assert.Equal(new[] { "setting False" }, view.Notices);
+            }
+            finally
+            {
+                controller.applicationExit();
             }
         }
 

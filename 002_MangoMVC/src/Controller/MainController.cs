@@ -3,6 +3,7 @@ using System.Threading;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Timers;
+using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using MangoMVC.Model;
 using Timer = System.Timers.Timer;
@@ -187,6 +188,7 @@ namespace MangoMVC.Controller
         /// </summary>
         /// <param name="client">설정 응답 클라이언트</param>
         /// <param name="msg">설정 응답 메시지</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void processSettingRes(IPEndPoint client, Message msg)
         {
             var body = msg.body as BodyResponse;
@@ -206,9 +208,10 @@ namespace MangoMVC.Controller
                 return;
             }
 
-            // 시퀀스 넘버가 일치하지 않을경우 실패처리
+            // 시퀀스 넘버가 일치하지 않을경우 실패처리 (재전송으로 늦게 온 이전 시퀀스 응답은 무시)
             if(settingSeq != (byte)msg.header.SEQ)
             {
+                if ((byte)msg.header.SEQ < settingSeq) return;
                 clearSettingDevice();
                 mainView.settingResultNotify(false);
                 return;
@@ -254,6 +257,7 @@ namespace MangoMVC.Controller
         /// </summary>
         /// <param name="client">세션 응답 클라이언트</param>
         /// <param name="msg">세션 응답 메시지</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void processSessionRes(IPEndPoint client, Message msg)
         {
             var body = msg.body as BodyResponse;
@@ -439,6 +443,7 @@ namespace MangoMVC.Controller
         /// </summary>
         /// <param name="sender">타이머 객체</param>
         /// <param name="e">이벤트 정보</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void timer_settingHandler(object sender, ElapsedEventArgs e)
         {
             settingRetry++;
@@ -541,6 +546,7 @@ namespace MangoMVC.Controller
         /// </summary>
         /// <param name="sender">타이머 객체</param>
         /// <param name="e">이벤트 정보</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void timer_sessionHandler(object sender, ElapsedEventArgs e)
         {
             sessionRetry++;

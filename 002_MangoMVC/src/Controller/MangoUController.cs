@@ -7,6 +7,7 @@ using System.Net.NetworkInformation;
 using MangoMVC.Model;
 using MangoMVC.View;
 using System.Timers;
+using System.Runtime.CompilerServices;
 
 namespace MangoMVC.Controller
 {
@@ -150,6 +151,7 @@ namespace MangoMVC.Controller
         }
 
         // MsgHandler를 통해 받아들인 processSettingRes에 대한 handler
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void processSettingRes(IPEndPoint client, Message msg)
         {
             BodyResponse body = msg.body as BodyResponse;
@@ -167,9 +169,10 @@ namespace MangoMVC.Controller
                 return;
             }
 
-            // Seq가 같지 않을 경우 무시
+            // 이전 Seq의 늦은 중복 응답은 무시, 그 밖의 Seq는 실패
             if (settingSeq != msg.header.SEQ)
             {
+                if (msg.header.SEQ < settingSeq) return;
                 clearSettingDevice();
                 mainView.settingResultNotify(false);
                 return;
@@ -205,6 +208,7 @@ namespace MangoMVC.Controller
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void processSessionRes(IPEndPoint client, Message msg)
         {
             BodyResponse body = msg.body as BodyResponse;
@@ -404,6 +408,7 @@ namespace MangoMVC.Controller
         }
 
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void timer_settingHandler(object sender, ElapsedEventArgs e)
         {
             // Incremented before the null check, so a tick arriving after completion only bumps a
@@ -445,8 +450,14 @@ namespace MangoMVC.Controller
 
                 // settingDevice의 mac을 통해서 로컬에서 읽은 group ip 값을 from에 대입함(로컬 -> 전송)
                 MangoModel temp = ((MangoModel)mangoModel);
-                // Throws if the device is not in the model, after the timer has already started.
+                // A device not in the model stops the request at once and reports failure.
                 Device storeDev = temp.getDevice(newDev.mac.ToString());
+                if (storeDev == null)
+                {
+                    clearSettingDevice();
+                    mainView.settingResultNotify(false);
+                    return;
+                }
                 // The send address comes from the stored device, not from the edited newDev, since
                 // the device is still reachable only at its current settings.
                 settingIp = storeDev.getSendIp();
@@ -528,6 +539,7 @@ namespace MangoMVC.Controller
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void timer_sessionHandler(object sender, ElapsedEventArgs e)
         {
             sessionRetry++;
