@@ -41,7 +41,7 @@ namespace MangoMVC.Controller
 
             if (body != null)
             {
-                body.GetBytes().CopyTo(result, header.GetSize());
+                body.GetBytes().CopyTo(result, header == null ? 0 : header.GetSize());
             }
 
             return result;
