@@ -90,7 +90,6 @@ namespace Mango.Tests
             Assert.Equal(7, notices.Count);
             Assert.Equal(0, standIn.Requests(MSGCONSTANTS.SETTING_MC_REQ));
 
-            control<TextBox>("txtGwIp").Text = "127.0.0.1";
             control<TextBox>("txtDeviceName").Text = "Renamed";
             control<Button>("btnSetting").PerformClick();
             Assert.True(WaitFor(() => notices.Count == 8 && view.Enabled));
