@@ -27,7 +27,7 @@ namespace MangoMVC.Controller
         public const byte GROUP_RESULT_MC_RES = 14;
 
         public const byte STATUS_CM_REP = 15;
-        public const byte STATYU_MC_RES = 16;
+        public const byte STATUS_MC_RES = 16;
 
         public const byte SUCCESS = 0x00;
         public const byte FAIL = 0x01;

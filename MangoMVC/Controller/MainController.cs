@@ -277,9 +277,9 @@ namespace MangoMVC.Controller
             }
 
             // 세션 연결 요청한 tx, rx 장비로 부터 전송받았는지 확인
-            var macList = new byte[] { 0x00, 0x24, 0xFC, 0x00, 0x00, 0x00 };
-            System.Array.Copy(msg.header.MAC, 0, macList, 3, msg.header.MAC.Length);
-            PhysicalAddress physical = new PhysicalAddress(macList);
+            var macBytes = new byte[] { 0x00, 0x24, 0xFC, 0x00, 0x00, 0x00 };
+            System.Array.Copy(msg.header.MAC, 0, macBytes, 3, msg.header.MAC.Length);
+            PhysicalAddress physical = new PhysicalAddress(macBytes);
 
             if(connSession.txDevice.mac.ToString() == physical.ToString())
             {
@@ -309,9 +309,9 @@ namespace MangoMVC.Controller
             }
 
             // 레포트 응답 보내기
-            var macList = new byte[] { 0x00, 0x24, 0xFC, 0x00, 0x00, 0x00 };
-            System.Array.Copy(msg.header.MAC, 0, macList, 3, msg.header.MAC.Length);
-            PhysicalAddress physical = new PhysicalAddress(macList);
+            var macBytes = new byte[] { 0x00, 0x24, 0xFC, 0x00, 0x00, 0x00 };
+            System.Array.Copy(msg.header.MAC, 0, macBytes, 3, msg.header.MAC.Length);
+            PhysicalAddress physical = new PhysicalAddress(macBytes);
 
             msgHandler.sendSessionResultRes(physical, MSGCONSTANTS.SUCCESS);
         }
@@ -434,7 +434,7 @@ namespace MangoMVC.Controller
         public void btnSearchHandler()
         {
             // 모델 장비 정보 모두 삭제
-            (this.mangoModel as MangoModel).delDevcieAll(true);
+            (this.mangoModel as MangoModel).delDeviceAll(true);
             msgHandler.sendSearchReq();
         }
 

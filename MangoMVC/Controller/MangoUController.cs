@@ -398,7 +398,7 @@ namespace MangoMVC.Controller
 
             // 1. device 삽입
             List<IPAddress> devIpList = ((MangoModel)mangoModel).devIpList; // 새로운 ip 리스트
-            ((MangoModel)mangoModel).delDevcieAll(true);
+            ((MangoModel)mangoModel).delDeviceAll(true);
 
             // 2. search 수행
             foreach (IPAddress ip in devIpList)

@@ -109,7 +109,7 @@ namespace MangoMVC.Model
 		public IPAddress publicSrcIP { get; set; }
 
 
-        #region CONTRUCTOR
+        #region CONSTRUCTOR
         public Device()
         {
             this.deviceID = 0;

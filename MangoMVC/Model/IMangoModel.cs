@@ -10,7 +10,7 @@ namespace MangoMVC.Model
     }
 
     // delegates used by event-handling code inside implementing class
-    public delegate void ModelHandler <IMangoModel> (IMangoModel sender, ModelEventArgs e);
+    public delegate void ModelHandler<TModel>(TModel sender, ModelEventArgs e);
 
     public interface IMangoModel
     {

@@ -256,7 +256,7 @@ namespace MangoMVC.Model
 			updateGroupInfo();
 			if(isUpdate)this.deviceChanged(this, new ModelEventArgs());
         }
-        public void delDevcieAll(bool isUpdate = true)
+        public void delDeviceAll(bool isUpdate = true)
         {
             this.devices.Clear();
 			updateSessionInfo();
