@@ -785,7 +785,7 @@ namespace Mango
 
             string macStr = string.Join("-", Enumerable
                                 .Range(0, 6)
-                                .Select(i => txtMac.Text.ToString().Substring(i * 2, 2)));
+                                .Select(i => txtMac.Text.Substring(i * 2, 2)));
             PhysicalAddress pa = PhysicalAddress.Parse(macStr);
 
             Enabled = false;

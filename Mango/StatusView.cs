@@ -83,7 +83,7 @@ namespace Mango
                 Device rxDevice = item.rxDevice;
                 // The int value of deviceStatus picks the icon by its position in the image list
                 // set on load.
-                ListViewItem device = new ListViewItem(txDevice.mac.ToString(), ((int)txDevice.deviceStatus));
+                ListViewItem device = new ListViewItem(txDevice.mac.ToString(), txDevice.deviceStatus);
                 device.SubItems.Add(txDevice.deviceName);
 
                 if (this.lvStatusTxDevices.InvokeRequired)
@@ -96,7 +96,7 @@ namespace Mango
                     lvStatusTxDevices.Items.Add(device);
                 }
                 
-                device = new ListViewItem(rxDevice.mac.ToString(), ((int)rxDevice.deviceStatus));
+                device = new ListViewItem(rxDevice.mac.ToString(), rxDevice.deviceStatus);
                 device.SubItems.Add(rxDevice.deviceName);
 
                 if (this.lvStatusRxDevices.InvokeRequired)

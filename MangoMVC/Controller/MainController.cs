@@ -209,20 +209,19 @@ namespace MangoMVC.Controller
             }
 
             // 시퀀스 넘버가 일치하지 않을경우 실패처리 (재전송으로 늦게 온 이전 시퀀스 응답은 무시)
-            if(settingSeq != (byte)msg.header.SEQ)
+            if(settingSeq != msg.header.SEQ)
             {
-                if ((byte)msg.header.SEQ < settingSeq) return;
+                if (msg.header.SEQ < settingSeq) return;
                 clearSettingDevice();
                 mainView.settingResultNotify(false);
                 return;
             }
 
             // 시퀀스 넘버 갱신
-            settingSeq = (byte)msg.header.SEQ;
             settingSeq = (byte?)(settingSeq + 1);
 
             // 마지막 시퀀스 일경우
-            if(settingSeq >= (byte)msg.header.FRAG)
+            if(settingSeq >= msg.header.FRAG)
             {
                 // 장비 정보 갱신
                 (this.mangoModel as MangoModel).replaceDevice(settingDevice.mac, settingDevice, false);
@@ -477,10 +476,10 @@ namespace MangoMVC.Controller
                 settingTimer.Start();
 
                 settingDevice = newDev;
-                settingSeq = (byte)0;
+                settingSeq = 0;
                 settingRetry = 0;
 
-                msgHandler.sendSettingReq(settingDevice.mac, settingDevice, (byte)0);
+                msgHandler.sendSettingReq(settingDevice.mac, settingDevice, 0);
             }
             else
             {

@@ -75,10 +75,10 @@ namespace MangoMVC.Controller
             sessionTimer = null;
             clearSessionInfo();
 
-            mangoModel.attachDeviceHandler(new MangoMVC.Model.ModelHandler<MangoMVC.Model.IMangoModel>(mainView.updateDevices));
-            mangoModel.attachGroupsHandler(new MangoMVC.Model.ModelHandler<MangoMVC.Model.IMangoModel>(mainView.updateGroups));
-            mangoModel.attachSessionHandler(new MangoMVC.Model.ModelHandler<MangoMVC.Model.IMangoModel>(mainView.updateSessions));
-            mangoModel.attachDevIpListHandler(new MangoMVC.Model.ModelHandler<MangoMVC.Model.IMangoModel>(mainView.updateDevIpList));
+            mangoModel.attachDeviceHandler(mainView.updateDevices);
+            mangoModel.attachGroupsHandler(mainView.updateGroups);
+            mangoModel.attachSessionHandler(mainView.updateSessions);
+            mangoModel.attachDevIpListHandler(mainView.updateDevIpList);
 
             // Message Handler open
             msgHandler = new MsgHandler();
@@ -359,19 +359,19 @@ namespace MangoMVC.Controller
         // 장비리스트 배열 가져오기
         public List<Device> getDevices()
         {
-            return ((MangoMVC.Model.MangoModel)mangoModel).devices;
+            return ((MangoModel)mangoModel).devices;
         }
 
         // 그룹리스트 배열 가져오기
         public List<Group> getGroups()
         {
-            return ((MangoMVC.Model.MangoModel)mangoModel).groups;
+            return ((MangoModel)mangoModel).groups;
         }
 
         // 세션리스트 배열 가져오기
         public List<Session> getSessions()
         {
-            return ((MangoMVC.Model.MangoModel)mangoModel).sessions;
+            return ((MangoModel)mangoModel).sessions;
         }
 
         // 프로그램 종료 이벤트
@@ -449,9 +449,8 @@ namespace MangoMVC.Controller
                 settingRetry = 0;
 
                 // settingDevice의 mac을 통해서 로컬에서 읽은 group ip 값을 from에 대입함(로컬 -> 전송)
-                MangoModel temp = ((MangoModel)mangoModel);
                 // A device not in the model stops the request at once and reports failure.
-                Device storeDev = temp.getDevice(newDev.mac.ToString());
+                Device storeDev = ((MangoModel)mangoModel).getDevice(newDev.mac.ToString());
                 if (storeDev == null)
                 {
                     clearSettingDevice();
@@ -462,7 +461,7 @@ namespace MangoMVC.Controller
                 // the device is still reachable only at its current settings.
                 settingIp = storeDev.getSendIp();
 
-                msgHandler.sendSettingReq(settingDevice.mac, settingDevice, settingIp, (byte)(settingSeq));
+                msgHandler.sendSettingReq(settingDevice.mac, settingDevice, settingIp, (byte)settingSeq);
             }
             else
             {
@@ -488,8 +487,7 @@ namespace MangoMVC.Controller
                 mainView.rebootResultNotify(false);
                 return;
             }
-            MangoModel temp = ((MangoModel)mangoModel);
-            Device storeDev = temp.getDevice(rebootDevMac.ToString());
+            Device storeDev = ((MangoModel)mangoModel).getDevice(rebootDevMac.ToString());
             // A device removed from the model skips this resend but still uses up a retry.
             if (storeDev == null)
                 return;
@@ -505,8 +503,7 @@ namespace MangoMVC.Controller
             // running and no result is reported.
             if (rebootTimer == null)
             {
-                MangoModel temp = ((MangoModel)mangoModel);
-                Device storeDev = temp.getDevice(mac.ToString());
+                Device storeDev = ((MangoModel)mangoModel).getDevice(mac.ToString());
                 if (storeDev == null)
                     return;
 
@@ -532,8 +529,7 @@ namespace MangoMVC.Controller
         {
             // 전체 리부팅은 응답 확인하지 않고 reboot req를 일방적으로 보냄
 
-            MangoModel store = ((MangoModel)mangoModel);
-            foreach (Device device in store.devices)
+            foreach (Device device in ((MangoModel)mangoModel).devices)
             {
                 msgHandler.sendRebootReq(device.mac, device.getSendIp());
             }

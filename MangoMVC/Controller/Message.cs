@@ -70,8 +70,6 @@ namespace MangoMVC.Controller
 
         public void Print()
         {
-            var h = this.header;
-            var b = this.body;
         }
     }
 }

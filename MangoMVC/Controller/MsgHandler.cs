@@ -14,7 +14,7 @@ namespace MangoMVC.Controller
         /// <summary>
         /// 서버 소켓
         /// </summary>
-        public System.Net.Sockets.Socket serverSock { get; set; }
+        public Socket serverSock { get; set; }
 
         /// <summary>
         /// 장비 요청 대상 주소: 환경 변수 MANGO_DEVICE_ADDRESS, 없으면 브로드캐스트

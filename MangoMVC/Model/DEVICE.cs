@@ -144,16 +144,16 @@ namespace MangoMVC.Model
             {
                 return;
             }
-            this.deviceID = (byte)bytes[offset++];
+            this.deviceID = bytes[offset++];
 			
 			byte[] b_name = new byte[50];
 			Array.Copy(bytes, offset, b_name, 0, b_name.Length);
 			this.deviceName = Encoding.Unicode.GetString(b_name);
 			offset += b_name.Length;
 			
-			this.deviceStatus = (byte)bytes[offset++];
-			this.igmpMode = (byte)bytes[offset++];
-			this.deviceMode = (byte)bytes[offset++];
+			this.deviceStatus = bytes[offset++];
+			this.igmpMode = bytes[offset++];
+			this.deviceMode = bytes[offset++];
 			
 			byte[] mac_tmp = new byte[6];
 			Array.Copy(bytes, offset, mac_tmp, 0, mac_tmp.Length);
@@ -188,16 +188,16 @@ namespace MangoMVC.Model
 			this.dstPort = BitConverter.ToUInt16(port_tmp, 0);			
 			offset += 2;
 			
-			this.QP = (byte)bytes[offset++];
-			this.GOP = (byte)bytes[offset++];
-			this.firmVersion = string.Format($"{bytes[offset]}.{bytes[offset+1]}.{bytes[offset+2]}.{bytes[offset+3]}");
+			this.QP = bytes[offset++];
+			this.GOP = bytes[offset++];
+			this.firmVersion = $"{bytes[offset]}.{bytes[offset+1]}.{bytes[offset+2]}.{bytes[offset+3]}";
 			offset += DEVCONSTANTS.MAX_FIRM_SIZE;
-			this.usb_flag = (byte)bytes[offset++];
-            this.shaping = (byte)bytes[offset++];
+			this.usb_flag = bytes[offset++];
+            this.shaping = bytes[offset++];
             if (bytes.Length == DEVCONSTANTS.DEVICE_SIZE)
             {
-                this.dvi_flag = (byte)bytes[offset++];
-                this.audio_flag = (byte)bytes[offset++];
+                this.dvi_flag = bytes[offset++];
+                this.audio_flag = bytes[offset++];
 
                 byte[] tmpByte = new byte[4];
                 Array.Copy(bytes, offset, tmpByte, 0, tmpByte.Length);
@@ -222,15 +222,15 @@ namespace MangoMVC.Model
 			byte[] bytes = new byte[GetSize()];
 			int offset = 0;
 			
-			bytes[offset++] = (byte)this.deviceID;
+			bytes[offset++] = this.deviceID;
 			
 			byte[] tmp = Encoding.Unicode.GetBytes(this.deviceName);
 			Array.Copy(tmp, 0, bytes, offset, tmp.Length);
 			offset += DEVCONSTANTS.MAX_DEV_NAME_SIZE;
 			
-			bytes[offset++] = (byte)this.deviceStatus;
-			bytes[offset++] = (byte)this.igmpMode;
-            bytes[offset++] = (byte)this.deviceMode;
+			bytes[offset++] = this.deviceStatus;
+			bytes[offset++] = this.igmpMode;
+            bytes[offset++] = this.deviceMode;
 
 			tmp = this.mac.GetAddressBytes();
 			Array.Copy(tmp, 0, bytes, offset, tmp.Length);
@@ -262,24 +262,24 @@ namespace MangoMVC.Model
 			Array.Copy(tmp, 0, bytes, offset, tmp.Length);
 			offset += tmp.Length;
 			
-			bytes[offset++] = (byte)this.QP;
-			bytes[offset++] = (byte)this.GOP;
-			bytes[offset++] = (byte)0;
-			bytes[offset++] = (byte)0;
-			bytes[offset++] = (byte)0;
-			bytes[offset++] = (byte)0;
-			bytes[offset++] = (byte)this.usb_flag;
-			bytes[offset++] = (byte)this.shaping;
+			bytes[offset++] = this.QP;
+			bytes[offset++] = this.GOP;
+			bytes[offset++] = 0;
+			bytes[offset++] = 0;
+			bytes[offset++] = 0;
+			bytes[offset++] = 0;
+			bytes[offset++] = this.usb_flag;
+			bytes[offset++] = this.shaping;
 
-			bytes[offset++] = (byte)this.dvi_flag;
-			bytes[offset++] = (byte)this.audio_flag;
+			bytes[offset++] = this.dvi_flag;
+			bytes[offset++] = this.audio_flag;
 
 			tmp = this.netmask.GetAddressBytes();
 			Array.Copy(tmp, 0, bytes, offset, tmp.Length);
 			offset += tmp.Length;
 
-			bytes[offset++] = (byte)this.reserved0;
-			bytes[offset] = (byte)this.reserved1;
+			bytes[offset++] = this.reserved0;
+			bytes[offset] = this.reserved1;
 
 			return bytes;
         }

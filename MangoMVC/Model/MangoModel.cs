@@ -134,7 +134,7 @@ namespace MangoMVC.Model
                         this.users = loadedUsers;
                     }
                 }
-            }catch(FileNotFoundException err)
+            }catch(FileNotFoundException)
             {
                 this.users = new List<User>();
                 this.users.Add(new User("mango","changeme"));
@@ -185,7 +185,7 @@ namespace MangoMVC.Model
                     }
                     this.devIpList = loadedIps;
                 }
-            }catch(FileNotFoundException err)
+            }catch(FileNotFoundException)
             {
                 this.devIpList = new List<IPAddress>();
             }catch(IOException)
