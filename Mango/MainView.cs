@@ -31,23 +31,23 @@ namespace Mango
         {
             InitializeComponent();
             devNameList = new Hashtable();
-            devNameList[(byte)0x11] = "QMS-3300T";
-            devNameList[(byte)0x12] = "QMS-3300R";
-            devNameList[(byte)0x13] = "QMS-3303T";
-            devNameList[(byte)0x14] = "QMS-3303R";
-            devNameList[(byte)0x15] = "QMS-3305T";
-            devNameList[(byte)0x16] = "QMS-3305R";
-            devNameList[(byte)0x31] = "QMS-3107T";
-            devNameList[(byte)0x32] = "QMS-3107R";
-            devNameList[(byte)0x33] = "QMS-3108T";
-            devNameList[(byte)0x34] = "QMS-3108R";
-            devNameList[(byte)0x35] = "QMS-3110T";
-            devNameList[(byte)0x36] = "QMS-3110R";
-            devNameList[(byte)0x37] = "QMS-3129T";
-            devNameList[(byte)0x38] = "QMS-3129R";
-            devNameList[(byte)0x39] = "SFC1200T-HDT";
-            devNameList[(byte)0x3a] = "SFC1200R-HDT";
-            devNameList[(byte)0x00] = "unknown device";
+            devNameList[DEVCONSTANTS.DEV_QMS3300_TX] = "QMS-3300T";
+            devNameList[DEVCONSTANTS.DEV_QMS3300_RX] = "QMS-3300R";
+            devNameList[DEVCONSTANTS.DEV_QMS3303_TX] = "QMS-3303T";
+            devNameList[DEVCONSTANTS.DEV_QMS3303_RX] = "QMS-3303R";
+            devNameList[DEVCONSTANTS.DEV_QMS3305_TX] = "QMS-3305T";
+            devNameList[DEVCONSTANTS.DEV_QMS3305_RX] = "QMS-3305R";
+            devNameList[DEVCONSTANTS.DEV_QMS3107_TX] = "QMS-3107T";
+            devNameList[DEVCONSTANTS.DEV_QMS3107_RX] = "QMS-3107R";
+            devNameList[DEVCONSTANTS.DEV_QMS3108_TX] = "QMS-3108T";
+            devNameList[DEVCONSTANTS.DEV_QMS3108_RX] = "QMS-3108R";
+            devNameList[DEVCONSTANTS.DEV_QMS3110_TX] = "QMS-3110T";
+            devNameList[DEVCONSTANTS.DEV_QMS3110_RX] = "QMS-3110R";
+            devNameList[DEVCONSTANTS.DEV_QMS3129_TX] = "QMS-3129T";
+            devNameList[DEVCONSTANTS.DEV_QMS3129_RX] = "QMS-3129R";
+            devNameList[DEVCONSTANTS.DEV_SFC1200_TX] = "SFC1200T-HDT";
+            devNameList[DEVCONSTANTS.DEV_SFC1200_RX] = "SFC1200R-HDT";
+            devNameList[DEVCONSTANTS.DEV_TYPE_NONE] = "unknown device";
 
             viewTimer = new Timer();
             viewTimer.Interval = 100;
@@ -287,7 +287,7 @@ namespace Mango
             // While a device is running (status 0), its network fields and group number are
             // read-only and the IGMP radios are disabled. They become editable only when the
             // device is off.
-            if (dev.deviceStatus == 0)
+            if (dev.deviceStatus == DEVCONSTANTS.DEV_STATUS_USE)
             {
                 rbDevStatusOn.Checked = true;
                 rbOpModeAuto.Enabled = true;
@@ -316,27 +316,27 @@ namespace Mango
                 cbGroupsSetting.Enabled = true;
             }
 
-            if (dev.deviceMode == 1)
+            if (dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
                 rbOpModeAuto.Checked = true;
             else
                 rbOpModeManual.Checked = true;
 
-            if (dev.igmpMode == 0)
+            if (dev.igmpMode == DEVCONSTANTS.IGMP_MODE_ON)
                 rbIGMPModeOn.Checked = true;
             else
                 rbIGMPModeOff.Checked = true;
 
-            if (dev.audio_flag == 0)
+            if (dev.audio_flag == DEVCONSTANTS.DEV_AUDIO_USE)
                 chkAudio.Checked = true;
             else
                 chkAudio.Checked = false;
 
-            if (dev.dvi_flag == 0)
+            if (dev.dvi_flag == DEVCONSTANTS.DEV_DVI_USE)
                 chkDvi.Checked = true;
             else
                 chkDvi.Checked = false;
 
-            if (dev.usb_flag == 0)
+            if (dev.usb_flag == DEVCONSTANTS.DEV_USB_USE)
                 chkUsb.Checked = true;
             else
                 chkUsb.Checked = false;
@@ -534,19 +534,19 @@ namespace Mango
             dev.deviceName = txtDeviceName.Text;
 
             if (rbDevStatusOn.Checked)
-                dev.deviceStatus = 0;
+                dev.deviceStatus = DEVCONSTANTS.DEV_STATUS_USE;
             else
-                dev.deviceStatus = 1;
+                dev.deviceStatus = DEVCONSTANTS.DEV_STATUS_NOUSE;
 
             if (rbIGMPModeOn.Checked)
-                dev.igmpMode = 0;
+                dev.igmpMode = DEVCONSTANTS.IGMP_MODE_ON;
             else
-                dev.igmpMode = 1;
+                dev.igmpMode = DEVCONSTANTS.IGMP_MODE_OFF;
 
             if (rbOpModeAuto.Checked)
-                dev.deviceMode = 1;
+                dev.deviceMode = DEVCONSTANTS.DEV_OP_AUTO;
             else
-                dev.deviceMode = 0;
+                dev.deviceMode = DEVCONSTANTS.DEV_OP_MANUAL;
 
             // txtMac holds the MAC as twelve hex digits with no separators. It is regrouped into
             // the dashed form PhysicalAddress.Parse accepts, e.g. "001122AABBCC" becomes
@@ -615,19 +615,19 @@ namespace Mango
 
             // The check boxes map inversely to the flags: checked stores 0, unchecked stores 1.
             if (chkAudio.Checked)
-                dev.audio_flag = 0;
+                dev.audio_flag = DEVCONSTANTS.DEV_AUDIO_USE;
             else
-                dev.audio_flag = 1;
+                dev.audio_flag = DEVCONSTANTS.DEV_AUDIO_NOUSE;
 
             if (chkDvi.Checked)
-                dev.dvi_flag = 0;
+                dev.dvi_flag = DEVCONSTANTS.DEV_DVI_USE;
             else
-                dev.dvi_flag = 1;
+                dev.dvi_flag = DEVCONSTANTS.DEV_DVI_NOUSE;
 
             if (chkUsb.Checked)
-                dev.usb_flag = 0;
+                dev.usb_flag = DEVCONSTANTS.DEV_USB_USE;
             else
-                dev.usb_flag = 1;
+                dev.usb_flag = DEVCONSTANTS.DEV_USB_NOUSE;
 
             // The netmask and both reserved bytes are fixed values, not read from the form.
             dev.netmask = IPAddress.Parse("255.255.255.0");
@@ -1000,7 +1000,7 @@ namespace Mango
                     {
                         // A device that is running in IGMP (group) mode cannot be used for a 1:1
                         // session.
-                        if(dev.deviceStatus==0 && dev.igmpMode == 0)
+                        if(dev.deviceStatus==DEVCONSTANTS.DEV_STATUS_USE && dev.igmpMode == DEVCONSTANTS.IGMP_MODE_ON)
                         {
                             messageNotice("Device is running : IGMP Mode");
                             return;
@@ -1059,7 +1059,7 @@ namespace Mango
                     Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
                     if (dev != null)
                     {
-                        if (dev.deviceStatus == 0 && dev.igmpMode == 0)
+                        if (dev.deviceStatus == DEVCONSTANTS.DEV_STATUS_USE && dev.igmpMode == DEVCONSTANTS.IGMP_MODE_ON)
                         {
                             messageNotice("Device is running : IGMP Mode");
                             return;
@@ -1450,7 +1450,7 @@ namespace Mango
         {
             int grp_no = cbGroups.SelectedIndex;
 
-            if (grp_no < 0 || grp_no >= 10)
+            if (grp_no < 0 || grp_no >= GRPCONSTANT.MAX_GROUP_NUM)
             {
                 MessageBox.Show("Group Index Fault", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -1469,7 +1469,7 @@ namespace Mango
                 if (item.ImageIndex == 0 || item.Checked)
                 {
                     Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
-                    if (dev == null || dev.deviceMode == 1)
+                    if (dev == null || dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
                     {
                         messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
                         return;
@@ -1482,7 +1482,7 @@ namespace Mango
                 if (item.ImageIndex == 0 || item.Checked)
                 {
                     Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
-                    if (dev == null || dev.deviceMode == 1)
+                    if (dev == null || dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
                     {
                         messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
                         return;
@@ -1608,7 +1608,7 @@ namespace Mango
                 if (item.ImageIndex == 0 || item.Checked)
                 {
                     Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
-                    if (dev == null || dev.deviceMode == 1)
+                    if (dev == null || dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
                     {
                         messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
                         return;
@@ -1621,7 +1621,7 @@ namespace Mango
                 if (item.ImageIndex == 0 || item.Checked)
                 {
                     Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
-                    if (dev == null || dev.deviceMode == 1)
+                    if (dev == null || dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
                     {
                         messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
                         return;

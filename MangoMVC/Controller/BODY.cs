@@ -74,7 +74,7 @@ namespace MangoMVC.Controller
         }
         public BodyFragmentation(byte[] bytes)
         {
-            if (bytes.Length > 14)
+            if (bytes.Length > MSGCONSTANTS.MAX_BODY_SIZE)
             {
                 this.body = null;
                 return;

@@ -62,7 +62,7 @@ namespace MangoMVC.Controller
             SEQ = 0x00;
             FRAG = 0x01;
             BODYLEN = 0x00;
-            MAC = new byte[3];
+            MAC = new byte[MSGCONSTANTS.HEADER_MAC_SIZE];
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace MangoMVC.Controller
             offset += temp2Bytes.Length;
 
             // 3바이트 값들 복사
-            this.MAC = new byte[3];
+            this.MAC = new byte[MSGCONSTANTS.HEADER_MAC_SIZE];
             System.Array.Copy(bytes, offset, this._mac, 0, this._mac.Length);
         }
 

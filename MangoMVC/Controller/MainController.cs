@@ -627,7 +627,7 @@ namespace MangoMVC.Controller
         public void btnSessionGrpConnHandler(List<string> macList, IPAddress targetIP, int groupIndex)
         {
             // 인덱스 범위 체크
-            if(groupIndex >= 10)
+            if(groupIndex >= GRPCONSTANT.MAX_GROUP_NUM)
             {
                 return;
             }

@@ -162,7 +162,7 @@ namespace MangoMVC.Controller
                 return;
             }
 
-            if (body.RESULT == 1)
+            if (body.RESULT == MSGCONSTANTS.FAIL)
             {
                 clearSettingDevice();
                 mainView.settingResultNotify(false);
@@ -219,7 +219,7 @@ namespace MangoMVC.Controller
                 return;
             }
 
-            if (body.RESULT == 1)
+            if (body.RESULT == MSGCONSTANTS.FAIL)
             {
                 clearSessionInfo();
                 mainView.sessionResultNotify(false);
@@ -252,7 +252,7 @@ namespace MangoMVC.Controller
             BodySessionResultRep body = msg.body as BodySessionResultRep;
 
             // 장치 상태를 업데이트
-            if (body.result == 0 && body.deviceInfo != null)
+            if (body.result == MSGCONSTANTS.SUCCESS && body.deviceInfo != null)
             {
                 // mango에 연결된 경우, srcIP는 mango의 wan port 경우.(wan port는 device 검색 범위가 아님)
                 // 접근하는 host의 IP와 같을 경우 0으로 표시함.
@@ -274,7 +274,7 @@ namespace MangoMVC.Controller
             Array.Copy(msg.header.MAC, 0, src_mac_arr, 3, msg.header.MAC.Length);
             PhysicalAddress src_mac = new PhysicalAddress(src_mac_arr);
             // The device is always acknowledged with 0, whatever the report says.
-            msgHandler.sendSessionResultRes(src_mac, client.Address, 0x00);
+            msgHandler.sendSessionResultRes(src_mac, client.Address, MSGCONSTANTS.SUCCESS);
         }
 
         // msgHandler를 통해 받아들인 메시지를 처리
@@ -283,14 +283,14 @@ namespace MangoMVC.Controller
             // Unlisted commands are silently dropped.
             switch (msg.header.CMD)
             {
-                case 2:
+                case MSGCONSTANTS.SEARCH_CM_RES:
                     {
                         msg.Print();
                         // 검색에 관한 응답
                         processSearchRes(client, msg);
                     }
                     break;
-                case 4:
+                case MSGCONSTANTS.SETTING_CM_RES:
                     {
                         // 설정에 관한 응답
                         processSettingRes(client, msg);
@@ -298,7 +298,7 @@ namespace MangoMVC.Controller
                         msg.Print();
                     }
                     break;
-                case 6:
+                case MSGCONSTANTS.REBOOT_CM_RES:
                     {
                         msg.Print();
                         // 리부팅에 관한 응답
@@ -306,14 +306,14 @@ namespace MangoMVC.Controller
 
                     }
                     break;
-                case 8:
+                case MSGCONSTANTS.SESSION_CONN_CM_RES:
                     {
                         msg.Print();
                         processSessionRes(client, msg);
                     }
                     break;
                 // mango의 경우 서버에 응답을 해야함.
-                case 9:
+                case MSGCONSTANTS.SESSION_RES_CM_REP:
                     {
                         msg.Print();
                         // 장치간 session 연결 결과에 관한 응답

@@ -127,7 +127,7 @@ namespace MangoMVC.Controller
             {
                 // 장비 검색 응답
                 case MSGCONSTANTS.SEARCH_CM_RES:
-                    if (bodyBuffer.Length != 96 && bodyBuffer.Length != 88)
+                    if (bodyBuffer.Length != DEVCONSTANTS.DEVICE_SIZE && bodyBuffer.Length != DEVCONSTANTS.PRE_DEVICE_SIZE)
                     {
                         return null;
                     }
@@ -207,8 +207,8 @@ namespace MangoMVC.Controller
             Message msg = new Message();
 
             // 프래그먼트 값 설정
-            byte devFrag = (byte)(dev.GetSize() / 14);
-            UInt16 fragSize = (UInt16)(dev.GetSize() % 14);
+            byte devFrag = (byte)(dev.GetSize() / MSGCONSTANTS.MAX_BODY_SIZE);
+            UInt16 fragSize = (UInt16)(dev.GetSize() % MSGCONSTANTS.MAX_BODY_SIZE);
 
             // 나머지 값이 0이 아니면 프래그먼트 1증가
             if (fragSize != 0)
@@ -255,8 +255,8 @@ namespace MangoMVC.Controller
             Message msg = new Message();
 
             // 프래그먼트 값 설정
-            byte devFrag = (byte)(dev.GetSize() / 14);
-            UInt16 fragSize = (UInt16)(dev.GetSize() % 14);
+            byte devFrag = (byte)(dev.GetSize() / MSGCONSTANTS.MAX_BODY_SIZE);
+            UInt16 fragSize = (UInt16)(dev.GetSize() % MSGCONSTANTS.MAX_BODY_SIZE);
 
             // 나머지 값이 0이 아니면 프래그먼트 1증가
             if (fragSize != 0)

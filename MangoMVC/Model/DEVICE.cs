@@ -114,9 +114,9 @@ namespace MangoMVC.Model
         {
             this.deviceID = 0;
             this.deviceName = "unknow device";
-            this.deviceStatus = 1;
-            this.igmpMode = 1;
-            this.deviceMode = 1;
+            this.deviceStatus = DEVCONSTANTS.DEV_STATUS_NOUSE;
+            this.igmpMode = DEVCONSTANTS.IGMP_MODE_OFF;
+            this.deviceMode = DEVCONSTANTS.DEV_OP_AUTO;
             this.mac = PhysicalAddress.Parse("00-00-00-00-00-00");
             this.srcIP = IPAddress.Parse("0.0.0.0");
             this.dstIP = IPAddress.Parse("0.0.0.0");
@@ -127,10 +127,10 @@ namespace MangoMVC.Model
             this.QP = 0;
             this.GOP = 0;
             this.firmVersion = "0.0.0.0";
-            this.usb_flag = 1;
+            this.usb_flag = DEVCONSTANTS.DEV_USB_NOUSE;
             this.shaping = 255;
-			this.dvi_flag = 1;
-			this.audio_flag = 1;
+			this.dvi_flag = DEVCONSTANTS.DEV_DVI_NOUSE;
+			this.audio_flag = DEVCONSTANTS.DEV_AUDIO_NOUSE;
 			this.netmask = IPAddress.Parse("0.0.0.0");
 			this.reserved0 = 255;
 			this.reserved1 = 255;
@@ -146,7 +146,7 @@ namespace MangoMVC.Model
             }
             this.deviceID = bytes[offset++];
 			
-			byte[] b_name = new byte[50];
+			byte[] b_name = new byte[DEVCONSTANTS.MAX_DEV_NAME_SIZE];
 			Array.Copy(bytes, offset, b_name, 0, b_name.Length);
 			this.deviceName = Encoding.Unicode.GetString(b_name);
 			offset += b_name.Length;
@@ -206,8 +206,8 @@ namespace MangoMVC.Model
             }
             else
             {
-                this.dvi_flag = 1;
-                this.audio_flag = 0;
+                this.dvi_flag = DEVCONSTANTS.DEV_DVI_NOUSE;
+                this.audio_flag = DEVCONSTANTS.DEV_AUDIO_USE;
                 this.netmask = IPAddress.Parse("255.255.255.0");
             }
             this.reserved0 = 255;
