@@ -1443,6 +1443,26 @@ namespace Mango
         }
 
         /// <summary>
+        /// The notice for the first running or checked device of the group list that is missing from
+        /// the model or not in Manual mode (deviceMode 0); null when every such device is ready.
+        /// </summary>
+        private string groupModeFault(ListView groupList)
+        {
+            foreach (ListViewItem item in groupList.Items)
+            {
+                if (item.ImageIndex == 0 || item.Checked)
+                {
+                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
+                    if (dev == null)
+                        return "Device Information Fault. Please Search";
+                    if (dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
+                        return "Please Setting Devices Operation Mode \"Manual\"";
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Sends a group session for the group chosen in cbGroups. The group transmitter's srcIP
         /// goes with the request.
         /// </summary>
@@ -1464,30 +1484,11 @@ namespace Mango
 
             // Every running or checked device must be in Manual mode (deviceMode 0) before
             // anything is sent. One Auto device aborts the whole request.
-            foreach (ListViewItem item in lvSessionTxGroup.Items)
+            string fault = groupModeFault(lvSessionTxGroup) ?? groupModeFault(lvSessionRxGroup);
+            if (fault != null)
             {
-                if (item.ImageIndex == 0 || item.Checked)
-                {
-                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
-                    if (dev == null || dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
-                    {
-                        messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
-                        return;
-                    }
-                }
-            }
-
-            foreach (ListViewItem item in lvSessionRxGroup.Items)
-            {
-                if (item.ImageIndex == 0 || item.Checked)
-                {
-                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
-                    if (dev == null || dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
-                    {
-                        messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
-                        return;
-                    }
-                }
+                messageNotice(fault);
+                return;
             }
 
             // The button stays disabled from here until the request ends, including across the 5 s
@@ -1603,30 +1604,11 @@ namespace Mango
                 return;
             }
 
-            foreach (ListViewItem item in lvSessionTxGroup.Items)
+            string fault = groupModeFault(lvSessionTxGroup) ?? groupModeFault(lvSessionRxGroup);
+            if (fault != null)
             {
-                if (item.ImageIndex == 0 || item.Checked)
-                {
-                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
-                    if (dev == null || dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
-                    {
-                        messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
-                        return;
-                    }
-                }
-            }
-
-            foreach (ListViewItem item in lvSessionRxGroup.Items)
-            {
-                if (item.ImageIndex == 0 || item.Checked)
-                {
-                    Device dev = (mangoModel as MangoModel).getDevice(item.SubItems[0].Text);
-                    if (dev == null || dev.deviceMode == DEVCONSTANTS.DEV_OP_AUTO)
-                    {
-                        messageNotice(dev == null ? "Device Information Fault. Please Search" : "Please Setting Devices Operation Mode \"Manual\"");
-                        return;
-                    }
-                }
+                messageNotice(fault);
+                return;
             }
 
             List<string> devMac_list = new List<string>();
